@@ -393,12 +393,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Loads the first scene in a frame of its own.
+        /// Loads the first scene, then runs its first frame.
         /// </summary>
         public static void Start(string scene)
         {
             quit = quitting = false;
             SceneManagement.SceneManager.LoadScene(scene);
+            Frame();
             Frame();
         }
 
