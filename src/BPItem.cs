@@ -31,6 +31,7 @@ public class BPItem : MonoBehaviour
         itemIcon.sprite = GetSprite(itemName);
 
         tmpTitle.text = itemName;
+        tmpAmount.text = itemAmount.ToString();
     }
 
     public void CallPreview()

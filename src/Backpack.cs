@@ -54,8 +54,8 @@ public class Backpack : MonoBehaviour
     }
     
     /// <summary>
-    /// Destroy is deferred to the end of the frame, so childCount still counts these children until
-    /// then.
+    /// Destroy is deferred to the end of the frame, so the children are detached at once for
+    /// childCount to drop.
     /// </summary>
     private void Clean()
     {
@@ -65,6 +65,7 @@ public class Backpack : MonoBehaviour
             {
                 Destroy(child.gameObject);
             }
+            container.DetachChildren();
         }
 
         previewer.Clean();

@@ -40,7 +40,7 @@ public class BootStrap : MonoBehaviour
 
     private void Awake()
     {
-        // A second copy loaded with a later scene removes itself so only the first survives.
+        // A second copy removes itself; the scene's copy lives and dies with its scene.
         if (instance != null && instance != this)
         {
             Destroy(gameObject);
@@ -48,7 +48,6 @@ public class BootStrap : MonoBehaviour
         }
 
         instance = this;
-        DontDestroyOnLoad(gameObject);
     }
 
     /// <summary>

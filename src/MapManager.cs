@@ -19,12 +19,10 @@ public class MapManager : MonoBehaviour
         GoTo(CPVars.Instance.map);
         
         string playerName = CPVars.Instance.p_name;
-        // With an empty or single-space name this returns and the Utage parameter is left
-        // unchanged.
+        // An empty or single-space name is passed to Utage as "Jack".
         if (playerName == "" || playerName == " ")
         {
             playerName = "Jack";
-            return;
         }
         var advEngine = FindObjectOfType<AdvEngine>();
         advEngine.Param.SetParameter<string>("p_name", playerName);
@@ -71,6 +69,7 @@ public class MapManager : MonoBehaviour
     {
         BootStrap.Instance.uiManager.SetGuiState(UIManager.State.Hidden);
         localVars.utageOpened = state;
+        CanInteractCheck();
     }
 
     private void CanInteractCheck()

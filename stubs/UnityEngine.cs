@@ -181,6 +181,8 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
+        public void DetachChildren() => children.ToList().ForEach(child => child.SetParent(null));
+
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 

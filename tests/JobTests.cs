@@ -37,7 +37,7 @@ public class NewGameTests : GameTest
         CPVars.Instance.item_muffin = 5;
         Do("click NewGameButton", "wait 1.5");
         Assert.Equal("loading", Scene());
-        Do("wait 0.6");
+        Assert.Contains("Utage: p_name = Jack", Do("wait 0.6"));
         Assert.Equal("game", Scene());
         Assert.Equal(10, CPVars.Instance.map);
         Assert.Equal(1, CPVars.Instance.item_muffin);
@@ -157,17 +157,18 @@ public class BackpackTests : GameTest
     {
         NewGame();
         Do("send VariablesSingleton SetVar item_muffin 2", "click BackpackButton");
-        Assert.NotNull(Line("AmountBg"));
+        Assert.Equal("Amount text \"2\"", Line("Amount"));
     }
 
     [Fact]
-    public void PlaceholderShowsWithNoItemsAndCloseBackpackCloses()
+    public void CloseBackpackClosesAndReopeningEmptyShowsThePlaceholder()
     {
         NewGame();
-        Do("send VariablesSingleton SetVar item_muffin 0", "click BackpackButton");
-        Assert.NotNull(Line("Placeholder"));
-        Do("click CloseBackpack");
+        Do("click BackpackButton", "click CloseBackpack");
         Assert.Null(Line("Backpack"));
+        Do("send VariablesSingleton SetVar item_muffin 0", "click BackpackButton");
+        Assert.Null(Line("item_panel(Clone)"));
+        Assert.NotNull(Line("Placeholder"));
     }
 }
 
@@ -229,13 +230,15 @@ public class PauseMenuTests : GameTest
     }
 
     [Fact]
-    public void YesToNewGameLoadsTheGameAgain()
+    public void YesToNewGameStartsAgainOnTheIntroMapWithDefaults()
     {
         NewGame();
-        Do("key Escape", "click NewGameButton", "click YesButton");
+        Do("send VariablesSingleton SetVar item_muffin 3", "key Escape", "click NewGameButton", "click YesButton");
         Assert.Equal("loading", Scene());
         Do("wait 2.1");
         Assert.Equal("game", Scene());
+        Assert.Equal(1, CPVars.Instance.item_muffin);
+        Assert.Equal("map_10", Find<MapManager>().transform.GetChild(0).name);
     }
 }
 
@@ -257,8 +260,9 @@ public class ScenarioCallTests : GameTest
         NewGame();
         Do("send MapManager GoTo 901");
         Assert.NotNull(Line("map_901"));
-        Do("send MapManager GoTo 10", "send MapManager UtageStarted true");
+        Do("send MapManager GoTo 10", "send MapManager UtageStarted true", "click Muffin");
         Assert.Null(Line("GameGui"));
+        Assert.NotNull(Line("Muffin"));
         Do("send map_10 SetSceneBg outside/gcabs");
         Assert.Equal("Back sprite gcabs2", Line("Back"));
         Do("send Demo QuitGame");
