@@ -32,23 +32,22 @@ public class is_intro : MonoBehaviour
     public void StartIntro()
     {
         input.gameObject.SetActive(false);
-        playButton.gameObject.SetActive(false);
-        backText.gameObject.SetActive(false);
+        playButton.SetActive(false);
+        backText.SetActive(false);
 
 
         var advEngine = FindObjectOfType<Utage.AdvEngine>();
-        string inp = input.text;
+        string playerName = input.text;
         // Only an empty or single-space entry is replaced; other whitespace such as two spaces is
         // kept as the name.
-        string iptc = input.text;
-        if (iptc == "" || iptc == " ")
+        if (playerName == "" || playerName == " ")
         {
-            inp = "Jack";
+            playerName = "Jack";
         }
         // The name is stored both in CPVars and as the Utage parameter p_name so scenario text can
         // use it.
-        CPVars.Instance.p_name = inp;
-        advEngine.Param.SetParameter<string>("p_name", inp);
+        CPVars.Instance.p_name = playerName;
+        advEngine.Param.SetParameter<string>("p_name", playerName);
         advEngine.JumpScenario("intro");
     }
 
