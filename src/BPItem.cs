@@ -40,9 +40,8 @@ public class BPItem : MonoBehaviour
         BootStrap.Instance.soundFX.PlaySound("smack", 0.5f);
     }
 
-    Sprite GetSprite(string nm)
+    Sprite GetSprite(string spriteName)
     {
-        Sprite _sprite = Resources.Load<Sprite>("Items/" + nm);
-        return _sprite;
+        return Resources.Load<Sprite>("Items/" + spriteName);
     }
 }

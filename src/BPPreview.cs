@@ -44,9 +44,8 @@ public class BPPreview : MonoBehaviour
         useButton.SetActive(buttonEnabled);
     }
     
-    Sprite GetSprite(string nm)
+    Sprite GetSprite(string spriteName)
     {
-        Sprite _sprite = Resources.Load<Sprite>("Items/" + nm);
-        return _sprite;
+        return Resources.Load<Sprite>("Items/" + spriteName);
     }
 }

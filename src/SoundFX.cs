@@ -12,12 +12,12 @@ public class SoundFX : MonoBehaviour
         aSource = GetComponent<AudioSource>();
     }
     
-    public void PlaySound(string snm, float vol = 1, float pitch = 1)
+    public void PlaySound(string soundName, float vol = 1, float pitch = 1)
     {
-        AudioClip _clip = Resources.Load<AudioClip>("Sounds/" + snm);
+        AudioClip clip = Resources.Load<AudioClip>("Sounds/" + soundName);
         // Pitch and volume persist on the shared source until the next call.
         aSource.pitch = pitch;
         aSource.volume = vol;
-        aSource.PlayOneShot(_clip);
+        aSource.PlayOneShot(clip);
     }
 }
