@@ -49,15 +49,15 @@ public class MainMenu : MonoBehaviour
     /// <summary>
     /// Hides every window first so switching states never leaves two open.
     /// </summary>
-    public void SetMenuState(MainMenuState st)
+    public void SetMenuState(MainMenuState state)
     {
         DeactivateMenu(modalWindow);
         DeactivateMenu(saveLoadWindow);
         DeactivateMenu(optionsWindow);
 
         uiManager.PlayUIClick();
-        menuState = st;
-        switch (st)
+        menuState = state;
+        switch (state)
         {
             case MainMenuState.Default:
                 mainMenuPanel.SetMenuPanel();
@@ -107,7 +107,7 @@ public class MainMenu : MonoBehaviour
                 }
                 break;
             default:
-                throw new ArgumentOutOfRangeException(nameof(st), st, null);
+                throw new ArgumentOutOfRangeException(nameof(state), state, null);
         }
     }
 

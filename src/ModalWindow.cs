@@ -19,12 +19,12 @@ public class ModalWindow : MonoBehaviour
     }
     public Mode modalMode;
     
-    public void SetUpModal(string actionText, string yesText, string noText, Mode mm)
+    public void SetUpModal(string actionText, string yesText, string noText, Mode mode)
     {
         tmpActionText.TranslationName = actionText;
         tmpYesButtonText.TranslationName = yesText;
         tmpNoButtonText.TranslationName = noText;
-        modalMode = mm;
+        modalMode = mode;
     }
 
     /// <summary>

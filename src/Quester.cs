@@ -41,9 +41,9 @@ public class Quester : MonoBehaviour
         tmpJournal.text = "";
     }
 
-    int GetVar(string val)
+    int GetVar(string varName)
     {
-        return (int)CPVars.Instance.GetVar(val);
+        return (int)CPVars.Instance.GetVar(varName);
     }
 
     void AddText(string txt)

@@ -63,9 +63,9 @@ public class UIManager : MonoBehaviour
 
 
 
-	public void SetGuiState(State type)
+	public void SetGuiState(State state)
 	{
-		switch (type)
+		switch (state)
 		{
 			case State.InGame:
 
